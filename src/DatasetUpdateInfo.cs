@@ -469,9 +469,8 @@ namespace AutoMate.ActionPlugin
         public static DatasetUpdateInfo CreateForColumnDeleteByName(string datasetName, string columnName)
         {
             DatasetUpdateInfo datasetUpdateInfo = new DatasetUpdateInfo();
-            // The command set here is ColumnInsertByIndex, not ColumnDeleteByName, and the name
-            // goes in ReferenceColumnName; whatever dispatches on Command acts on that value.
-            datasetUpdateInfo.Command = DatasetActionCommand.ColumnInsertByIndex;
+            // Deletes by name: the name of the column goes in ReferenceColumnName.
+            datasetUpdateInfo.Command = DatasetActionCommand.ColumnDeleteByName;
             datasetUpdateInfo.DatasetName = datasetName;
             datasetUpdateInfo.ReferenceColumnName = columnName;
 
