@@ -218,8 +218,10 @@ namespace AutoMate.ActionPlugin
         /// <param name="maxErrorsToGenerate">Maximum number of errors to show in the exception</param>
         public void SetValues(List<KeyValuePair<string, string>> pathNvalues, int maxErrorsToGenerate)
         {
-            // Runs in two passes: each pair is first tried on a deep clone, and the document is
-            // changed only if no pair failed, so a single bad pair leaves it untouched.
+            // Runs in two passes: the pairs are first tried in order on one deep clone, and the
+            // document is changed only if no pair failed, so a single bad pair leaves it untouched.
+            JToken document = this.ClientJToken;
+            this.ClientJToken = document.DeepClone();
             int errors = 0;
 
             StringBuilder sb = new StringBuilder();
@@ -229,7 +231,7 @@ namespace AutoMate.ActionPlugin
             {
                 try
                 {
-                    SetValue(pair.Key, pair.Value, ForSimulation: true);
+                    SetValue(pair.Key, pair.Value);
                 }
                 catch (Exception ex)
                 {
@@ -248,6 +250,7 @@ namespace AutoMate.ActionPlugin
                     errors++;
                 }
             }
+            this.ClientJToken = document;
             // With max 3 and 4 failures, remainingErrors is 1 and the held-back fourth message is
             // shown; with 6 failures it is 3 and the "more errors" count is used instead.
             int remainingErrors = errors - maxErrorsToGenerate;
@@ -348,9 +351,9 @@ namespace AutoMate.ActionPlugin
 
                         try
                         {
-                            // Integer tokens take the value through Convert.ToInt32, so it must
-                            // fit 32 bits; "3.5" or an out-of-range number is reported as invalid.
-                            jToken.Replace(Convert.ToInt32(value));
+                            // Integer tokens take the value through Convert.ToInt64, so it must
+                            // fit 64 bits; "3.5" or an out-of-range number is reported as invalid.
+                            jToken.Replace(Convert.ToInt64(value));
                         }
                         catch
                         {
@@ -364,9 +367,9 @@ namespace AutoMate.ActionPlugin
 
                         try
                         {
-                            // Parsing uses invariant culture, so "1.5" is accepted and "1,5" is
-                            // not, and the value is narrowed to float precision.
-                            jToken.Replace(float.Parse(value, CultureInfo.InvariantCulture.NumberFormat));
+                            // Parsing uses invariant culture without thousands separators, so "1.5"
+                            // is accepted and "1,5" is not; the value keeps double precision.
+                            jToken.Replace(double.Parse(value, NumberStyles.Float, CultureInfo.InvariantCulture));
                         }
                         catch
                         {
@@ -393,22 +396,23 @@ namespace AutoMate.ActionPlugin
 
                         break;
 
-                    // A null token takes its new type from the value: tried as int, then float,
-                    // then bool, then as JSON, and stored as a plain string if none fits.
+                    // A null token takes its new type from the value: tried as long, then as an
+                    // invariant-culture double, then bool, then as JSON, and stored as a plain
+                    // string if none fits.
                     case JTokenType.Null:
-                        int number;
-                        float floatNumber;
+                        long number;
+                        double floatNumber;
                         bool boolean;
 
                         try
                         {
-                            if (int.TryParse(value, out number))
+                            if (long.TryParse(value, out number))
                             {
-                                jToken.Replace(Convert.ToInt32(value));
+                                jToken.Replace(Convert.ToInt64(value));
                             }
-                            else if (float.TryParse(value, out floatNumber))
+                            else if (double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out floatNumber))
                             {
-                                jToken.Replace(float.Parse(value, CultureInfo.InvariantCulture.NumberFormat));
+                                jToken.Replace(double.Parse(value, NumberStyles.Float, CultureInfo.InvariantCulture));
                             }
                             else if (bool.TryParse(value, out boolean))
                             {
@@ -561,7 +565,7 @@ namespace AutoMate.ActionPlugin
                     // jToken.Value ToString() didn't add quotes for some reason - use JSON.NET to do this right
                     return JsonConvert.SerializeObject(jToken, settings);
                 }
-                catch (JsonReaderException)
+                catch (JsonException)
                 {
                     throw new ArgumentException(String.Format(R.InvalidJSONPath, path));
                 }
@@ -694,11 +698,10 @@ namespace AutoMate.ActionPlugin
                 if (jTokenType == JTokenType.Array)
                 {
                     // An array value is spliced in element by element from index on, so [1,2]
-                    // inserted at 0 into [9] gives [1,2,9]; each element is cast to JValue, so
-                    // nested objects or arrays in it fail the cast.
+                    // inserted at 0 into [9] gives [1,2,9]; nested objects or arrays go in whole.
                     JArray insertArr = (JArray)value;
                     int i = 0;
-                    foreach (JValue arrVal in insertArr)
+                    foreach (JToken arrVal in insertArr)
                     {
                         jArray.Insert(index + i, arrVal);
                         i++;

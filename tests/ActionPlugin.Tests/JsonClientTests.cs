@@ -140,14 +140,16 @@ namespace AutoMate.ActionPlugin.Tests
         /// </summary>
         [Theory]
         [InlineData("$.i", "7", "7")]
-        [InlineData("$.f", "2.25", "2.25")]
+        [InlineData("$.i", "1700000000123", "1700000000123")]
+        [InlineData("$.f", "1.23456789", "1.23456789")]
         [InlineData("$.b", "false", "false")]
         [InlineData("$.s", "12", "\"12\"")]
         [InlineData("$.o", "{\"z\":1}", "{\"z\":1}")]
         [InlineData("$.o", " ", "{}")]
         [InlineData("$.a", "[3]", "[3]")]
         [InlineData("$.a", "", "[]")]
-        [InlineData("$.n", "7", "7")]
+        [InlineData("$.n", "1700000000123", "1700000000123")]
+        [InlineData("$.n", "1,5", "\"1,5\"")]
         [InlineData("$.n", "true", "true")]
         [InlineData("$.n", "[1]", "[1]")]
         [InlineData("$.n", "abc", "\"abc\"")]
@@ -165,8 +167,8 @@ namespace AutoMate.ActionPlugin.Tests
         [Fact]
         public void SetValue_RefusesValuesItsTokenCannotTake()
         {
-            AssertFails(c => c.SetValue("$.i", "3000000000"), string.Format(R.ErrorJsonInvalidIntegerValue, "3000000000"));
-            AssertFails(c => c.SetValue("$.f", "1.5x"), string.Format(R.ErrorJsonInvalidDecimalValue, "1.5x"));
+            AssertFails(c => c.SetValue("$.i", "9223372036854775808"), string.Format(R.ErrorJsonInvalidIntegerValue, "9223372036854775808"));
+            AssertFails(c => c.SetValue("$.f", "1,5"), string.Format(R.ErrorJsonInvalidDecimalValue, "1,5"));
             AssertFails(c => c.SetValue("$.b", "yes"), string.Format(R.ErrorJsonInvalidBooleanValue, "yes"));
             AssertFails(c => c.SetValue("$.o", "[1]"), string.Format(R.ErrorJsonNotAValidJSONObject, "[1]"));
             AssertFails(c => c.SetValue("$.a", "{}"), string.Format(R.ErrorJsonNotAValidJSONArray, "{}"));
@@ -235,9 +237,9 @@ namespace AutoMate.ActionPlugin.Tests
             client.AddToArray("$.a", "v", 0, JTokenType.String);
             client.AddToArray("$.a", JObject.Parse("{\"k\":1}"), 2, JTokenType.Object);
             client.AddToArray("$.a", null, 4, JTokenType.Null);
-            client.AddToArray("$.a", JArray.Parse("[7,8]"), 1, JTokenType.Array);
+            client.AddToArray("$.a", JArray.Parse("[7,[8]]"), 1, JTokenType.Array);
 
-            Assert.Equal("[\"v\",7,8,1,{\"k\":1},2,null]", Text(client, "$.a"));
+            Assert.Equal("[\"v\",7,[8],1,{\"k\":1},2,null]", Text(client, "$.a"));
             Assert.Equal(7, client.GetArraySize("$.a"));
         }
 
