@@ -408,11 +408,11 @@ namespace AutoMate.ActionPlugin
                         {
                             if (long.TryParse(value, out number))
                             {
-                                jToken.Replace(Convert.ToInt64(value));
+                                jToken.Replace(number);
                             }
                             else if (double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out floatNumber))
                             {
-                                jToken.Replace(double.Parse(value, NumberStyles.Float, CultureInfo.InvariantCulture));
+                                jToken.Replace(floatNumber);
                             }
                             else if (bool.TryParse(value, out boolean))
                             {
