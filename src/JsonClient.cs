@@ -255,7 +255,7 @@ namespace AutoMate.ActionPlugin
             // shown; with 6 failures it is 3 and the "more errors" count is used instead.
             int remainingErrors = errors - maxErrorsToGenerate;
             if (remainingErrors > 1)
-                sb.AppendFormat("\n" + String.Format(R.ErrorJsonMoreErrors, remainingErrors));
+                sb.Append("\n" + String.Format(R.ErrorJsonMoreErrors, remainingErrors));
             else if (remainingErrors == 1)
                 sb.Append(remainingMessage);
 
@@ -347,7 +347,7 @@ namespace AutoMate.ActionPlugin
 
                     case JTokenType.Integer:
                         if (value == null)
-                            throw new ArgumentException(String.Format(R.ErrorJsonIntegerValuesCannotBeNull));
+                            throw new ArgumentException(R.ErrorJsonIntegerValuesCannotBeNull);
 
                         try
                         {
@@ -363,7 +363,7 @@ namespace AutoMate.ActionPlugin
 
                     case JTokenType.Float:
                         if (value == null)
-                            throw new ArgumentException(String.Format(R.ErrorJsonDecimalValuesCannotBeNull));
+                            throw new ArgumentException(R.ErrorJsonDecimalValuesCannotBeNull);
 
                         try
                         {
@@ -383,7 +383,7 @@ namespace AutoMate.ActionPlugin
 
                     case JTokenType.Boolean:
                         if (value == null)
-                            throw new ArgumentException(String.Format(R.ErrorJsonBooleanValuesCannotBeNull));
+                            throw new ArgumentException(R.ErrorJsonBooleanValuesCannotBeNull);
 
                         try
                         {

@@ -16,7 +16,7 @@ namespace AutoMate.Resources.Plugins.Advanced
         public static string Error => "Error";
 
         /// <summary>
-        /// {0} more errors were not listed; holds no braces once formatted.
+        /// {0} more errors were not listed.
         /// </summary>
         public static string ErrorJsonMoreErrors => "... and {0} more errors.";
 
