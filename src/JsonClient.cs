@@ -416,7 +416,7 @@ namespace AutoMate.ActionPlugin
                             }
                             else if (bool.TryParse(value, out boolean))
                             {
-                                jToken.Replace(Convert.ToBoolean(value));
+                                jToken.Replace(boolean);
                             }
                             else if (value == null)
                             {
