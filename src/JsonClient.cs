@@ -632,13 +632,13 @@ namespace AutoMate.ActionPlugin
                 else
                 {
                     // .RemoveAll()/.Clear() act on the CHILDREN of the object - which is no good to us
-                    List<JToken> Children = new List<JToken>();
+                    List<JToken> children = new List<JToken>();
                     // The children are copied first because removing them from the live child list
                     // while enumerating it would change the sequence being read.
                     foreach (var item in jToken.Children())
-                        Children.Add(item);
+                        children.Add(item);
 
-                    foreach (var child in Children)
+                    foreach (var child in children)
                         child.Remove();
                 }
             }
